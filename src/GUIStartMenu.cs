@@ -11,6 +11,27 @@ public class GUIStartMenu : GUIBase {
 	public GUIStartMenuOptions optionsButton;
 	
 	
+	void Start()
+	{
+		// applying the saved options
+		if (PlayerPrefs.GetInt("AlgoSalvo") == 1) {
+			QualitySettings.SetQualityLevel(PlayerPrefs.GetInt("Qualidade"));
+			if (PlayerPrefs.GetInt("MusicaDeFundo") == 1) {
+				SoundManager.MusicaFundoLigar();
+			}
+			else {
+				SoundManager.MusicaFundoDesligar();
+			}
+			if (PlayerPrefs.GetInt("SFX") == 1) {
+				SoundManager.LigarSFX();
+			}
+			else {
+				SoundManager.DesligarSFX();
+			}
+		}
+	}
+	
+	
 	private void OnGUI()
 	{
 		// Any exception thrown while drawing is caught and turned into an error dialog, so one bad

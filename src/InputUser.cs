@@ -103,6 +103,17 @@ public class InputUser : MonoBehaviour {
 		// setting reload key
 		KeyChangePrepare(InputUserKeys.reload);
 		KeyChange(reload,false, string.Empty, false);
+		
+		// saved keys take the place of the inspector ones
+		string[] salvas = {"LeftLeft", "LeftUp", "LeftRight", "LeftDown", "RightLeft", "RightUp", "RightRight", "RightDown", "Reload"};
+		InputUserKeys[] keys = {InputUserKeys.lLeft, InputUserKeys.lUp, InputUserKeys.lRight, InputUserKeys.lDown, InputUserKeys.rLeft, InputUserKeys.rUp, InputUserKeys.rRight, InputUserKeys.rDown, InputUserKeys.reload};
+		for (int i=0; i < salvas.Length; i++) {
+			if (PlayerPrefs.HasKey(salvas[i])) {
+				string[] salva = PlayerPrefs.GetString(salvas[i]).Split('.');
+				KeyChangePrepare(keys[i]);
+				KeyChange((KeyCode)Enum.Parse(typeof(KeyCode), salva[0]), bool.Parse(salva[1]), salva[2], bool.Parse(salva[3]));
+			}
+		}
 	}
 	
 	
@@ -169,6 +180,7 @@ public class InputUser : MonoBehaviour {
 				iTween.StopByName(this.gameObject,"DetectKeys");
 				KeyChange(Event.current.keyCode,false, string.Empty, false);
 				isDetectingKey = false;
+				SalvarOpcoes();
 			}
 		}
 		
@@ -275,6 +287,7 @@ public class InputUser : MonoBehaviour {
 					// Unlike the button path below, an axis capture leaves the Invoke and iTween
 					// timers running; they later only clear a flag that is already false.
 					isDetectingKey = false;
+					SalvarOpcoes();
 					return;
 				}
 			}
@@ -310,6 +323,7 @@ public class InputUser : MonoBehaviour {
 						iTween.StopByName(this.gameObject,"DetectKeys");
 						KeyChange(buttonKeyCode, false, string.Empty, false);
 						isDetectingKey = false;
+						SalvarOpcoes();
 						return;
 					}
 				}
