@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -42,5 +41,16 @@ public class PathfindingTests
         Assert.Equal(new[] { "(0, 1)", "(0, 2)", "(0, 3)", "(1, 3)", "(2, 3)", "(2, 2)", "(2, 1)", "(2, 0)" },
             response.path.Select(p => p.ToString()));
         Assert.Equal(8, response.pathSize);
+    }
+
+    [Fact]
+    public void DiagonalMovesCostTheirLengthAndAnUnreachableEndGivesAnEmptyPath()
+    {
+        AStarResponse response = Search(Open(3, 4, 1, 0, 1, 1, 1, 2), new Vector2(2, 0), true);
+        Assert.Equal(new[] { "(0, 1)", "(0, 2)", "(1, 3)", "(2, 2)", "(2, 1)", "(2, 0)" }, response.path.Select(p => p.ToString()));
+        response = Search(Open(3, 3, 1, 0, 1, 1, 1, 2), new Vector2(2, 2), true);
+        Assert.Empty(response.path);
+        Assert.Equal(0, response.pathSize);
+        Assert.Empty(Search(Open(3, 3, 2, 2), new Vector2(2, 2), true).path);
     }
 }
