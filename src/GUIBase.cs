@@ -86,7 +86,6 @@ public class GUIBase : MonoBehaviour {
 	}
 	
 	void DialogoFechar() {
-		CancelInvoke("DialogoFechar");
 		dialogoMostrar = false;
 	}
 	

@@ -56,7 +56,6 @@ public class PathFinder
             for (int y = 0; y < height; y++)
                 cost[x, y] = float.MaxValue;
         cost[startX, startY] = 0;
-        parent[startX, startY] = -1;
 
         List<int> open = new List<int> { startX * height + startY };
         int steps = searchParameters.canMoveDiagonally ? 8 : 4;
@@ -92,7 +91,7 @@ public class PathFinder
             }
         }
 
-        if (!closed[endX, endY] || (endX == startX && endY == startY))
+        if (!closed[endX, endY])
             return path;
         for (int tile = endX * height + endY; tile != startX * height + startY; tile = parent[tile / height, tile % height])
             path.Insert(0, new Vector2(tile / height, tile % height));

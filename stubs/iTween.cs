@@ -23,7 +23,7 @@ public class iTween : MonoBehaviour
         tween.tweenName = (string)args["name"];
         tween.time = System.Convert.ToSingle(args["time"]);
         tween.oncomplete = (string)args["oncomplete"];
-        tween.oncompletetarget = (GameObject)args["oncompletetarget"] ?? target;
+        tween.oncompletetarget = (GameObject)args["oncompletetarget"];
     }
 
     public static void StopByName(GameObject target, string name)
