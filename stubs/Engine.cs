@@ -357,6 +357,7 @@ namespace UnityEngine
 
         static void Kill(Object o)
         {
+            if (o.destroyed) return;
             GameObject g = o as GameObject;
             if (g != null)
             {
