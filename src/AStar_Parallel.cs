@@ -19,7 +19,7 @@ public class AStar_Parallel : MonoBehaviour
 
     Thread _t1; //thread field
 
-    bool finishedCalculating;
+    volatile bool finishedCalculating;
 
     bool canMoveDiagonally;
     bool[,] map;
@@ -69,8 +69,8 @@ public class AStar_Parallel : MonoBehaviour
         //get pathfin class and store path
         PathFinder pathFinder = new PathFinder(searchParameters);
         path = pathFinder.FindPath();
-        // path and pathSize are written before finishedCalculating, so Update reads complete
-        // values once it sees the flag.
+        // path and pathSize are written before the volatile finishedCalculating, so Update reads
+        // complete values once it sees the flag.
         pathSize = path.Count;
         //set the bool to worked when its done
         finishedCalculating = true;

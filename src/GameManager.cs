@@ -155,13 +155,14 @@ public class GameManager : MonoBehaviour
                 listScores.Add(System.Convert.ToInt32(arrParsedScore[i]));
             }
 
-            // Sorting ascending puts the lowest score first, so with ten or more entries the new
-            // score replaces the lowest, keeping at most ten.
+            // Sorting ascending puts the lowest score first, so with ten or more entries a higher
+            // new score replaces the lowest, keeping at most ten.
             listScores.Sort();
 
             if (listScores.Count > 9)
             {
-                listScores[0] = (int)score;
+                if ((int)score > listScores[0])
+                    listScores[0] = (int)score;
             }
             else
             {

@@ -284,8 +284,8 @@ public class InputUser : MonoBehaviour {
 						KeyChange((KeyCode)Enum.Parse(typeof(KeyCode), "F12", true), true, st, true);
 					}
 					
-					// Unlike the button path below, an axis capture leaves the Invoke and iTween
-					// timers running; they later only clear a flag that is already false.
+					CancelInvoke("CancelDetectingKeys");
+					iTween.StopByName(this.gameObject,"DetectKeys");
 					isDetectingKey = false;
 					SalvarOpcoes();
 					return;

@@ -100,7 +100,7 @@ public class MobileJoystick : MonoBehaviour
                     }
                 }
 
-                if (t.phase == TouchPhase.Ended)
+                if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled)
                 {
                     if (t.fingerId == joystickIndex)
                     {
@@ -130,7 +130,7 @@ public class MobileJoystick : MonoBehaviour
                     }
                 }
 
-                if (t.phase == TouchPhase.Ended)
+                if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled)
                 {
                     if (t.fingerId == fireIndex)
                     {

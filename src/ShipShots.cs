@@ -11,7 +11,8 @@ public class ShipShots : MonoBehaviour
     public GameObject hitParticle;
 
     /// <summary>
-    /// This handler leaves the shot in place, so one shot can hit many targets.
+    /// A hit on an enemy, rock or metal destroys the shot; only the special weapon stays, so it can
+    /// hit many targets.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
@@ -39,5 +40,8 @@ public class ShipShots : MonoBehaviour
             if (hitParticle != null)
                 Destroy(Instantiate(hitParticle, hitPosition, Quaternion.identity), 2.0f);
         }
+
+        if (!(this is ShipSpecial) && (other.tag.Contains("Enemy") || other.tag.Contains("Rock") || other.tag.Contains("Metal")))
+            Destroy(gameObject);
     }
 }

@@ -58,7 +58,7 @@ namespace UnityEngine
         /// <summary>Clicks the button labelled text in the next frame.</summary>
         public static void Click(string text) { click = text; }
         public static void SetAxis(string name, float value) { axes[name] = value; }
-        /// <summary>Sets a touch, which is gone once its Ended phase has been seen.</summary>
+        /// <summary>Sets a touch, which is gone once its Ended or Canceled phase has been seen.</summary>
         public static void SetTouch(int fingerId, float x, float y, TouchPhase phase)
         {
             touches.RemoveAll(t => t.fingerId == fingerId);
@@ -94,7 +94,7 @@ namespace UnityEngine
             held.ExceptWith(taps);
             taps.Clear();
             down.Clear();
-            touches.RemoveAll(t => t.phase == TouchPhase.Ended);
+            touches.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
         }
 
         internal static void Reset()

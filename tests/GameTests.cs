@@ -61,6 +61,14 @@ public class GameTests
         GameObject.Find("Ship").SendMessage("SetLife", -100f);
         Engine.Frame();
         Assert.Equal((int)GameManager.Instance.score + ";10;9;8;7;6;5;4;3;2", PlayerPrefs.GetString("scores"));
+        // a score lower than all ten saved ones leaves them as they are
+        string best = "1010;1009;1008;1007;1006;1005;1004;1003;1002;1001";
+        PlayerPrefs.SetString("scores", best);
+        Play.Click("RESTART");
+        Play.Frames(1);
+        GameObject.Find("Ship").SendMessage("SetLife", -100f);
+        Engine.Frame();
+        Assert.Equal(best, PlayerPrefs.GetString("scores"));
         Play.Click("MENU");
         Assert.Equal("Menu", Play.Scene);
     }
@@ -209,6 +217,16 @@ public class GameTests
         Assert.Equal(1, Play.Played("rock hit"));
         Assert.Single(Play.Named("HitEffect(Clone)"));
         Assert.Single(Play.Named("SpecialWeapon"));
+        Assert.True(special.activeSelf);
+
+        // a plain shot is gone after its hit
+        GameObject shot = new GameObject("Shot") { tag = "Laser" };
+        shot.AddComponent<Collider>().radius = 0.2f;
+        shot.AddComponent<ShipShots>().rockHitSound = special.GetComponent<ShipSpecial>().rockHitSound;
+        shot.transform.position = new Vector3(0, 0, 2);
+        Play.Frames(2);
+        Assert.Equal(2, Play.Played("rock hit"));
+        Assert.Empty(Play.Named("Shot"));
         Assert.True(special.activeSelf);
     }
 }
