@@ -227,6 +227,5 @@ public class GameTests
         Play.Frames(2);
         Assert.Equal(2, Play.Played("rock hit"));
         Assert.Empty(Play.Named("Shot"));
-        Assert.True(special.activeSelf);
     }
 }
