@@ -13,11 +13,10 @@ public class AStar_Parallel : MonoBehaviour
     /// </summary>
     public static void Initialize(GameObject responseObject, Action<AStarResponse> responseMethod, Vector2 startLocation, Vector2 endLocation, bool[,] map, bool canMoveDiagonally)
     {
-        AStar_Parallel t = responseObject.AddComponent<AStar_Parallel>();
-        t._Initialize(responseMethod, startLocation, endLocation, map, canMoveDiagonally);
+        responseObject.AddComponent<AStar_Parallel>()._Initialize(responseMethod, startLocation, endLocation, map, canMoveDiagonally);
     }
 
-    Thread _t1; //thread field
+    Thread thread;
 
     volatile bool finishedCalculating;
 
@@ -45,8 +44,8 @@ public class AStar_Parallel : MonoBehaviour
         timeWatch = new Stopwatch();
         timeWatch.Start();
 
-        _t1 = new Thread(AStar_Parallel_Start);
-        _t1.Start();
+        thread = new Thread(AStar_Parallel_Start);
+        thread.Start();
     }
 
 
@@ -77,8 +76,8 @@ public class AStar_Parallel : MonoBehaviour
 
         timeWatch.Stop();
 
-        _t1.Abort();
-        _t1.Join();
+        thread.Abort();
+        thread.Join();
     }
 
 }
