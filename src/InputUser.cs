@@ -278,10 +278,10 @@ public class InputUser : MonoBehaviour {
 					if (Input.GetAxis(st) < 0.5f) {
 						// For axis bindings the key is filler: F12 is written, but Key ignores it
 						// when useAxis is set.
-						KeyChange((KeyCode)Enum.Parse(typeof(KeyCode), "F12", true), true, st, false);
+						KeyChange(KeyCode.F12, true, st, false);
 					}
 					if (Input.GetAxis(st) > 0.5f) {
-						KeyChange((KeyCode)Enum.Parse(typeof(KeyCode), "F12", true), true, st, true);
+						KeyChange(KeyCode.F12, true, st, true);
 					}
 					
 					CancelInvoke("CancelDetectingKeys");
